@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace InitiativeTrackerCommon
+{
+    [Serializable]
+    public class SerialObject
+    {
+        public List<Creature> Creatures { get; set; }
+    }
+}

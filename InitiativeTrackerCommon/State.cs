@@ -1,0 +1,9 @@
+namespace InitiativeTrackerCommon
+{
+    public enum State
+    {
+        None,
+        Delay,
+        Ready
+    }
+}
