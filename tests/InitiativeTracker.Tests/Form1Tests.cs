@@ -35,6 +35,7 @@ namespace InitiativeTracker.Tests
             _form.Close();
             _form.Dispose();
             Pump(50);
+            Directory.Delete(_folder, true);
         }
 
         private static Form1 Start()
@@ -269,7 +270,7 @@ namespace InitiativeTracker.Tests
             };
             timer.Start();
             Item("toolstripAbout").PerformClick();
-            Assert.Contains("InitiativeTracker 1.0.0", shown);
+            Assert.Contains("InitiativeTracker 1.0.0 ", shown + " ");
             Assert.Contains("OK", shown);
         }
 
