@@ -327,8 +327,9 @@ namespace InitiativeTracker.Tests
         [Fact]
         public void StartServer_PublishesEveryChangeUntilStopped()
         {
-            Answer(DialogResult.OK);
+            var shown = Answer(DialogResult.OK);
             Item("toolstripServer").PerformClick();
+            Assert.Single(shown);
             Assert.Equal("Start Server", Item("toolstripServer").Text);
 
             var lines = new List<string>();
@@ -352,8 +353,9 @@ namespace InitiativeTracker.Tests
             try
             {
                 Assert.StartsWith("Tracker service stand-in listening", Last(1));
-                Answer(DialogResult.OK);
+                shown = Answer(DialogResult.OK);
                 Item("toolstripServer").PerformClick();
+                Assert.Single(shown);
                 Assert.Equal("Tracker 1 registered", Last(2));
                 Assert.Equal("Stop Server - Tracker 1", Item("toolstripServer").Text);
                 Assert.Equal("Tracker 1: ", Last(3));
