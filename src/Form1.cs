@@ -241,14 +241,12 @@ namespace InitiativeTracker
         }
 
         /// <summary>
-        /// Runs on a pool thread; the target is fixed at the start so the loop ends after exactly
-        /// 30 one-pixel steps.
+        /// Runs on a pool thread; the loop ends after 30 steps of at most one pixel.
         /// </summary>
         private void MovePanelDown(object c)
         {
             var cr = (Creature)c;
-            var pos = cr.Location.Y + 30;
-            while (cr.Location.Y != pos)
+            for (int i = 0; i < 30; i++)
             {
                 Thread.Sleep(5);
                 MovePanel(cr, 1);
@@ -278,7 +276,9 @@ namespace InitiativeTracker
                 MovePanelCallback d = MovePanel;
                 Invoke(d, new object[] {cr, direction});
             }
-            else
+            // A step never takes the row past its place in the list, where a redraw may already
+            // have put it.
+            else if ((_creatures.IndexOf(cr) * cr.Height - thePanel.VerticalScroll.Value - cr.Location.Y) * direction > 0)
             {
                 cr.Location = new Point(cr.Location.X, cr.Location.Y + direction);
             }
@@ -536,6 +536,7 @@ namespace InitiativeTracker
             if (toolstripServer.Text.Contains("Stop Server"))
             {
                 _connected = false;
+                _client.Abort();
                 _client = null;
                 toolstripServer.Text = Properties.Resources.StartServer;
             }
@@ -556,6 +557,7 @@ namespace InitiativeTracker
                 }
                 catch (Exception ex)
                 {
+                    _client?.Abort();
                     MessageBox.Show(ex.Message);
                 }
             }
@@ -568,7 +570,14 @@ namespace InitiativeTracker
             if (!_connected) return;
             var s = new SerialObject {Creatures = _creatures};
             var bytes = Serials.SerializeBytes(s);
-            _client.UpdateTracker(_trackerId, _password, bytes);
+            try
+            {
+                _client.UpdateTracker(_trackerId, _password, bytes);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
     }
 }

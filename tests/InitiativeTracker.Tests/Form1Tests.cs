@@ -226,15 +226,17 @@ namespace InitiativeTracker.Tests
             Assert.Equal(Color.Pink, Rows[0].BackColor);
         }
 
-        private void Drag(Creature c, int rows)
+        private void Drag(Creature c, int rows, bool waitForTheSlide = true)
         {
             var panel = Get<Panel>(_form, "thePanel");
+            // Left of the rows, so that the pointer's own moves reach none of them.
             int y = c.Top + 10;
-            Cursor.Position = panel.PointToScreen(new Point(20, y));
+            Cursor.Position = panel.PointToScreen(new Point(5, y));
             Raise(c, "OnMouseDown", Mouse(10));
-            Cursor.Position = panel.PointToScreen(new Point(20, y + rows * 31));
+            Cursor.Position = panel.PointToScreen(new Point(5, y + rows * 31));
             Raise(c, "OnMouseMove", Mouse(10));
-            Settle(c);
+            if (waitForTheSlide) Settle(c);
+            else Pump(20);
             Raise(c, "OnMouseUp", Mouse(10));
             Raise(c, "OnMouseClick", Mouse(10));
         }
@@ -253,6 +255,14 @@ namespace InitiativeTracker.Tests
 
             Drag(Rows[2], -1);
             Assert.Equal("Alice15 Bob15 Orc15", Names);
+
+            // Released while the neighbour still slides, every row still ends in its place.
+            Drag(Rows[0], 1, false);
+            Pump(600);
+            Assert.Equal(new[] {0, 30, 60}, Rows.Select(c => c.Top));
+            Drag(Rows[2], -1, false);
+            Pump(600);
+            Assert.Equal(new[] {0, 30, 60}, Rows.Select(c => c.Top));
         }
 
         [Fact]
@@ -375,10 +385,21 @@ namespace InitiativeTracker.Tests
                 Add("Bob", "10");
                 Pump(300);
                 Assert.Equal(7, lines.Count);
+
+                // A change that can't reach the service shows why instead of ending the program.
+                shown = Answer(DialogResult.OK);
+                Item("toolstripServer").PerformClick();
+                Assert.Equal("Tracker 2: 15 Alice, 10 Bob", Last(9));
+                stub.Kill();
+                stub.WaitForExit();
+                shown = Answer(DialogResult.OK);
+                Add("Carol", "5");
+                Assert.Single(shown);
+                Item("toolstripServer").PerformClick();
             }
             finally
             {
-                stub.Kill();
+                if (!stub.HasExited) stub.Kill();
             }
         }
     }
