@@ -360,21 +360,21 @@ namespace InitiativeTracker
 
         private void ToolstripRemove_Click(object sender, EventArgs e)
         {
-            int selectedPc = -1;
+            int selectedIndex = -1;
             for (var i = 0; i < _creatures.Count; i++)
             {
                 if (_creatures[i].BackColor == Color.LightBlue)
                 {
-                    selectedPc = i;
+                    selectedIndex = i;
                 }
             }
 
-            if (selectedPc <= -1) return;
-            var c = _creatures[selectedPc];
+            if (selectedIndex <= -1) return;
+            var c = _creatures[selectedIndex];
             _creatures.Remove(c);
             thePanel.Controls.Remove(c);
             // Every entry below the removed one slides up one 30-pixel row to close the gap.
-            for (var i = selectedPc; i < _creatures.Count; i++)
+            for (var i = selectedIndex; i < _creatures.Count; i++)
             {
                 ThreadPool.QueueUserWorkItem(MovePanelUp, _creatures[i]);
             }
@@ -455,20 +455,20 @@ namespace InitiativeTracker
 
         private void ToolstripSetInit_Click(object sender, EventArgs e)
         {
-            int selectedPc = -1;
+            int selectedIndex = -1;
             for (var i = 0; i < _creatures.Count; i++)
             {
                 if (_creatures[i].BackColor == Color.LightBlue)
                 {
-                    selectedPc = i;
+                    selectedIndex = i;
                 }
             }
 
-            if (selectedPc > -1 && int.TryParse(txtNewInit.Text, out int newInit))
+            if (selectedIndex > -1 && int.TryParse(txtNewInit.Text, out int newInit))
             {
                 // Removing and reinserting through AddCreature puts the creature in its sorted
                 // place for the new value.
-                var c = _creatures[selectedPc];
+                var c = _creatures[selectedIndex];
                 _creatures.Remove(c);
                 c.Init = newInit;
                 AddCreature(c);
