@@ -2,9 +2,6 @@ namespace InitiativeTracker {
     using System.Windows.Forms;
     
     
-    /// <summary>
-    ///Represents the About class.
-    ///</summary>
     public partial class About : Form {
         private Label lblProduct;
 

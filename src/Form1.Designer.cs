@@ -5,9 +5,6 @@ namespace InitiativeTracker {
     using System.Windows.Forms;
     
     
-    /// <summary>
-    ///Represents the Form1 class.
-    ///</summary>
     public partial class Form1 : Form {
         private IContainer components;
 
